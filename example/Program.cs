@@ -1,24 +1,23 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using SilverlightImageBlur;
 
 // A page's part: elements snapped on a layout pass, then let go.
 public static class Program
 {
     private static readonly Canvas Root = new Canvas();
+    private static readonly Canvas[] Elements = { Place(10.6, 20.2), Place(30.4, -7.25) };
 
     public static void Main()
     {
         new Application().RootVisual = Root;
-        Canvas[] elements = { Place(10.6, 20.2), Place(30.4, -7.25) };
-        PixelSnapBehavior.SetPixelSnap(elements[0], PixelSnapType.Closest);
-        PixelSnapBehavior.SetPixelSnap(elements[1], PixelSnapType.Truncate);
+        PixelSnapBehavior.SetPixelSnap(Elements[0], PixelSnapType.Closest);
+        PixelSnapBehavior.SetPixelSnap(Elements[1], PixelSnapType.Truncate);
         Root.UpdateLayout();
-        Print("After a layout pass:", elements);
+        Print("After a layout pass:");
         PixelSnapBehavior.RemoveAll();
-        Print("After RemoveAll:", elements);
+        Print("After RemoveAll:");
     }
 
     private static Canvas Place(double left, double top)
@@ -30,13 +29,12 @@ public static class Program
         return element;
     }
 
-    private static void Print(string heading, Canvas[] elements)
+    private static void Print(string heading)
     {
         Console.WriteLine(heading);
-        foreach (Canvas element in elements)
+        foreach (Canvas element in Elements)
         {
-            MatrixTransform transform = (MatrixTransform)element.TransformToVisual(Root);
-            Point position = transform.Matrix.Transform(new Point(0.0, 0.0));
+            Point position = element.TransformToVisual(Root).Transform(new Point(0.0, 0.0));
             Console.WriteLine("  {0,-8} ({1}, {2})", PixelSnapBehavior.GetPixelSnap(element), position.X, position.Y);
         }
     }

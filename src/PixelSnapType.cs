@@ -5,11 +5,11 @@ namespace SilverlightImageBlur
     /// </summary>
     public enum PixelSnapType
     {
-        // Not snapped; the default, so an unset value reads as None.
+        // Not snapped; an unset value reads as None.
         None,
-        // Moved to the nearest whole pixel (Math.Round).
+        // Math.Round to the nearest pixel.
         Closest,
-        // Cut to a whole pixel by the cast to int, toward zero.
+        // The cast to int, toward zero.
         Truncate
     }
 }

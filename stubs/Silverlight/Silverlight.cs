@@ -1,6 +1,7 @@
 // A plain stand-in for the Silverlight runtime, which can't be had here: only what PixelSnapBehavior,
-// its example and tests call. Translations only: no sizes, measure, arrange, scale or rotation.
+// its example and tests call. Translations only: no sizes, scale or rotation.
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows.Media;
 
 namespace System.Windows
@@ -9,14 +10,14 @@ namespace System.Windows
 
     public struct Point
     {
+        public double X;
+        public double Y;
+
         public Point(double x, double y)
         {
             X = x;
             Y = y;
         }
-
-        public double X { get; set; }
-        public double Y { get; set; }
     }
 
     public class PropertyMetadata
@@ -50,9 +51,7 @@ namespace System.Windows
 
         public object GetValue(DependencyProperty dp)
         {
-            object value;
-            _values.TryGetValue(dp, out value);
-            return value;
+            return _values.GetValueOrDefault(dp);
         }
 
         public void SetValue(DependencyProperty dp, object value)
@@ -64,12 +63,18 @@ namespace System.Windows
                 dp.Metadata.Callback(this, new DependencyPropertyChangedEventArgs { NewValue = value });
             }
         }
+
+        public void ClearValue(DependencyProperty dp)
+        {
+            SetValue(dp, null);
+        }
     }
 
     public class UIElement : DependencyObject
     {
-        // One list for all elements: a layout pass reaches every listener.
-        internal static EventHandler LayoutListeners;
+        // A layout pass reaches every listening element; a listener goes with its element.
+        internal static readonly ConditionalWeakTable<UIElement, object> Listening = new ConditionalWeakTable<UIElement, object>();
+        internal EventHandler LayoutListeners;
         internal UIElement Parent;
         internal double Left;
         internal double Top;
@@ -78,8 +83,7 @@ namespace System.Windows
 
         public GeneralTransform TransformToVisual(UIElement visual)
         {
-            double x = 0.0;
-            double y = 0.0;
+            TranslateTransform offset = new TranslateTransform();
             for (UIElement element = this; element != visual; element = element.Parent)
             {
                 if (element == null)
@@ -87,17 +91,20 @@ namespace System.Windows
                     throw new ArgumentException("Not under visual.", "visual");
                 }
                 TranslateTransform translate = element.RenderTransform as TranslateTransform ?? new TranslateTransform();
-                x += element.Left + translate.X;
-                y += element.Top + translate.Y;
+                offset.X += element.Left + translate.X;
+                offset.Y += element.Top + translate.Y;
             }
-            return new MatrixTransform { Matrix = new Matrix { OffsetX = x, OffsetY = y } };
+            return offset;
         }
 
         public void UpdateLayout()
         {
-            if (LayoutListeners != null)
+            foreach (var listener in Listening)
             {
-                LayoutListeners(this, EventArgs.Empty);
+                if (listener.Key.LayoutListeners != null)
+                {
+                    listener.Key.LayoutListeners(listener.Key, EventArgs.Empty);
+                }
             }
         }
     }
@@ -106,7 +113,7 @@ namespace System.Windows
     {
         public event EventHandler LayoutUpdated
         {
-            add { LayoutListeners += value; }
+            add { LayoutListeners += value; Listening.AddOrUpdate(this, null); }
             remove { LayoutListeners -= value; }
         }
     }
@@ -166,6 +173,7 @@ namespace System.Windows.Media
 {
     public abstract class GeneralTransform
     {
+        public abstract Point Transform(Point point);
     }
 
     public abstract class Transform : GeneralTransform
@@ -176,21 +184,10 @@ namespace System.Windows.Media
     {
         public double X { get; set; }
         public double Y { get; set; }
-    }
 
-    public class MatrixTransform : Transform
-    {
-        public Matrix Matrix { get; set; }
-    }
-
-    public struct Matrix
-    {
-        internal double OffsetX;
-        internal double OffsetY;
-
-        public Point Transform(Point point)
+        public override Point Transform(Point point)
         {
-            return new Point(point.X + OffsetX, point.Y + OffsetY);
+            return new Point(point.X + X, point.Y + Y);
         }
     }
 }
